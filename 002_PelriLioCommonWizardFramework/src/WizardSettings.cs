@@ -466,13 +466,14 @@ namespace PelriLio.Common.WizardFramework
 
 	/// <summary>
 	/// Controls whether the steps in the OrientationPanel are enabled automatically, all enabled,
-	/// or all disabled.
+	/// all disabled, or enabled as they are reached (HistoryNavigationEnabled).
 	/// </summary>
 	public enum OrientationPanelStepMode
 	{
 		Automatic,
 		AllEnabled,
-		AllDisabled
+		AllDisabled,
+		HistoryNavigationEnabled
 	} 
 
 	/// <summary>

@@ -1,0 +1,20 @@
+# Builds both libraries and their tests into bin/ and runs the tests (see README.md).
+# The resources ship for en-US, and Resource picks them by the current culture.
+export LANG := en_US.UTF-8
+
+PACKAGES = mono-devel mono-xbuild libgdiplus xvfb xauth nunit-console libnunit-cil-dev gcc make
+
+.PHONY: deps build test clean
+
+deps:
+	apt-get update
+	DEBIAN_FRONTEND=noninteractive apt-get install -y $(PACKAGES)
+
+build:
+	xbuild /nologo /verbosity:minimal PelriLio.Common.sln
+
+test: build
+	cd bin && xvfb-run -a nunit-console -nologo PelriLio.Common.Tests.dll
+
+clean:
+	rm -rf bin */obj
