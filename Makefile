@@ -12,6 +12,8 @@ deps:
 
 build:
 	xbuild /nologo /verbosity:minimal PelriLio.Common.sln
+	gcc -shared -fPIC -O2 -Wall -o bin/libshell32stub.so stubs/shell32/shell32.c -lgdiplus
+	cp stubs/shell32/PelriLio.Common.Utilities.dll.config bin/
 
 test: build
 	cd bin && xvfb-run -a nunit-console -nologo PelriLio.Common.Tests.dll

@@ -1,7 +1,9 @@
 using System;
+using System.Drawing;
 using System.IO;
 using NUnit.Framework;
 using PelriLio.Common.Utilities.LegacyWindows;
+using PelriLio.Common.Utilities.Win32;
 
 namespace PelriLio.Common.Tests
 {
@@ -33,6 +35,33 @@ namespace PelriLio.Common.Tests
 			{
 				File.Delete(path);
 			}
+		}
+
+		[Test]
+		public void IconFromAFileHasTheAskedSizeAndTheFilesOwnPixels()
+		{
+			// two.ico holds a red 16x16 image and a blue 32x32 one.
+			string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data/two.ico");
+
+			Bitmap small = Shell32.ExtractIconFromFile(file, 0, Shell32.IconSize.Small).ToBitmap();
+			Assert.AreEqual(new Size(16, 16), small.Size);
+			Assert.AreEqual(Color.Red.ToArgb(), small.GetPixel(8, 8).ToArgb());
+
+			Bitmap large = Shell32.ExtractIconFromFile(file, 0, Shell32.IconSize.Large).ToBitmap();
+			Assert.AreEqual(new Size(32, 32), large.Size);
+			Assert.AreEqual(Color.Blue.ToArgb(), large.GetPixel(16, 16).ToArgb());
+
+			string missing = Path.Combine(Path.GetTempPath(), "no-such-icon.ico");
+			FileNotFoundException e = Assert.Throws<FileNotFoundException>(delegate { Shell32.ExtractIconFromFile(missing, 0, Shell32.IconSize.Small); });
+			Assert.AreEqual("Could not extract the icon: the file does not exist.", e.Message);
+			Assert.AreEqual(missing, e.FileName);
+		}
+
+		[Test]
+		public void IconForAnExtensionHasTheAskedSizeWithOrWithoutTheDot()
+		{
+			Assert.AreEqual(new Size(16, 16), Shell32.GetAssociatedFileIcon("txt", Shell32.IconSize.Small).Size);
+			Assert.AreEqual(new Size(32, 32), Shell32.GetAssociatedFileIcon(".txt", Shell32.IconSize.Large).Size);
 		}
 	}
 }
