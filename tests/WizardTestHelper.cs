@@ -57,9 +57,15 @@ namespace PelriLio.Common.Tests
 			return page;
 		}
 
+		/// <summary>What F1 raises on the form (WM_HELP).</summary>
 		public void PressF1()
 		{
 			OnHelpRequested(new HelpEventArgs(System.Drawing.Point.Empty));
+		}
+
+		public void PressKey(Keys key)
+		{
+			ProcessDialogKey(key);
 		}
 
 		/// <summary>
@@ -122,37 +128,44 @@ namespace PelriLio.Common.Tests
 		}
 
 		/// <summary>
-		/// Answers the next message box with the button that gives result, from a timer, since
-		/// the box is modal; returns a function that gives the box's text once it was answered.
+		/// Answers every message box, while it lives, with the button named like result (Mono's
+		/// buttons do not all carry their DialogResult), from a timer since the box is modal;
+		/// Text is the last box's title and message, Count the number of boxes answered.
 		/// </summary>
-		public static Func<string> Answer(DialogResult result)
+		public sealed class MessageBoxAnswer : IDisposable
 		{
-			string text = null;
-			Timer timer = new Timer();
-			timer.Interval = 20;
-			timer.Tick += delegate
+			readonly Timer timer = new Timer();
+			public string Text;
+			public int Count;
+
+			public MessageBoxAnswer(DialogResult result)
 			{
-				foreach (Form form in Application.OpenForms)
+				timer.Interval = 20;
+				timer.Tick += delegate
 				{
-					if (form is WizardForm) continue;
-					foreach (Control c in form.Controls)
-					{
-						Button button = c as Button;
-						if (button != null && button.DialogResult == result)
+					foreach (Form form in Application.OpenForms)
+						foreach (Control c in form.Controls)
 						{
-							timer.Stop();
-							timer.Dispose();
-							text = form.Text + "|" + GetMessage(form);
-							button.PerformClick();
-							return;
+							Button button = c as Button;
+							if (!(form is WizardForm) && button != null && button.Text.Replace("&", "") == result.ToString())
+							{
+								Count++;
+								Text = form.Text + "|" + GetMessage(form);
+								button.PerformClick();
+								return;
+							}
 						}
-					}
-				}
-			};
-			timer.Start();
-			return delegate { return text; };
+				};
+				timer.Start();
+			}
+
+			public void Dispose()
+			{
+				timer.Dispose();
+			}
 		}
 
+		// Mono's message box keeps its text in this field.
 		static string GetMessage(Form box)
 		{
 			FieldInfo field = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);

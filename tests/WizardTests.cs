@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
 using PelriLio.Common.ExceptionManagement;
@@ -54,6 +57,428 @@ namespace PelriLio.Common.Tests
 				Assert.AreEqual("b", wizard.GetPage(1).Id);
 				Assert.AreEqual(new[] { "a", "b", "c", "d" }, wizard.StepTitles);
 				Refused("Could not remove the page 'x': there is no such page.", delegate { wizard.RemovePage("x"); });
+				Refused("Could not get the page 'x': there is no such page.", delegate { wizard.GetPage("x"); });
+				Refused("No page may follow a confirmation page.", delegate { wizard.InsertPageAfter("b", new ConfirmationPage(wizard)); });
+				Assert.AreEqual(4, wizard.InsertPageAfter("d", new ConfirmationPage(wizard)));
+				Refused("No page may follow a confirmation page.", delegate { wizard.Add("e"); });
+				Refused("No page may follow a confirmation page.", delegate { wizard.InsertPageAfter("ConfirmationPage", new TestPage(wizard, "e")); });
+			});
+		}
+
+		[Test]
+		public void NextAndPreviousMoveUnlessAPageVetoesAndCancelAsksFirst()
+		{
+			TestWizard wizard = new TestWizard();
+			TestPage a = wizard.Add("a");
+			TestPage b = wizard.Add("b");
+			wizard.Add("c");
+			wizard.DisplayConfirmation = true;
+			wizard.ConfirmationMessage = "Really stop?";
+			wizard.Run(delegate
+			{
+				Button next = wizard.Button("BtnNext"), previous = wizard.Button("BtnPrevious");
+				next.PerformClick();
+				Assert.AreSame(b, wizard.ActivePage);
+				Assert.IsFalse(a.Visible);
+				previous.PerformClick();
+				Assert.AreSame(a, wizard.ActivePage);
+				b.AllowActivate = false;
+				next.PerformClick();
+				Assert.AreSame(a, wizard.ActivePage);
+				b.AllowActivate = true;
+				a.AllowDeactivate = false;
+				next.PerformClick();
+				Assert.AreSame(a, wizard.ActivePage);
+				a.AllowDeactivate = true;
+
+				wizard.SetButtonText(ButtonType.Next, "Onward");
+				wizard.SetDefaultButton(ButtonType.Next);
+				Assert.AreEqual("Onward", next.Text);
+				Assert.AreSame(next, wizard.AcceptButton);
+				Assert.AreSame(wizard.Button("BtnCancel"), wizard.CancelButton);
+
+				using (TestWizard.MessageBoxAnswer no = new TestWizard.MessageBoxAnswer(DialogResult.No))
+				{
+					wizard.PressKey(Keys.Escape);
+					Assert.AreEqual("Cancel the wizard|Really stop?", no.Text);
+					Assert.IsTrue(wizard.Visible);
+					no.Count = 0;
+					wizard.Close();
+					Assert.AreEqual(1, no.Count);
+					Assert.IsTrue(wizard.Visible);
+				}
+				using (TestWizard.MessageBoxAnswer yes = new TestWizard.MessageBoxAnswer(DialogResult.Yes))
+				{
+					wizard.Button("BtnCancel").PerformClick();
+					Assert.AreEqual(1, yes.Count);
+					Assert.IsFalse(wizard.Visible);
+				}
+			});
+
+			TestWizard finished = new TestWizard();
+			finished.Add("only");
+			finished.DisplayConfirmation = true;
+			finished.Run(delegate
+			{
+				using (TestWizard.MessageBoxAnswer no = new TestWizard.MessageBoxAnswer(DialogResult.No))
+				{
+					finished.Button("BtnFinish").PerformClick();
+					Assert.IsFalse(finished.Visible);
+					Assert.AreEqual(0, no.Count);
+				}
+			});
+			Refused("The confirmation message cannot be empty.", delegate { finished.ConfirmationMessage = ""; });
+		}
+
+		[Test]
+		public void StepsJumpToTheirPagesAsTheStepModeAllows()
+		{
+			TestWizard wizard = new TestWizard();
+			TestPage a = wizard.Add("a");
+			TestPage b = wizard.Add("b");
+			TestPage c = wizard.Add("c");
+			wizard.Run(delegate
+			{
+				b.AllowSkip = false;
+				TestWizard.RaiseClick(wizard.Step("c"));
+				Assert.AreSame(a, wizard.ActivePage);
+				Assert.AreEqual(1, b.Skipped);
+				b.AllowSkip = true;
+				TestWizard.RaiseClick(wizard.Step("c"));
+				Assert.AreSame(c, wizard.ActivePage);
+				TestWizard.RaiseClick(wizard.Step("a"));
+				Assert.AreSame(a, wizard.ActivePage);
+				Assert.AreEqual(2, b.Skipped);
+			});
+
+			foreach (OrientationPanelStepMode mode in new[] { OrientationPanelStepMode.AllEnabled, OrientationPanelStepMode.AllDisabled })
+			{
+				wizard = new TestWizard();
+				wizard.OrientationPanelStepMode = mode;
+				a = wizard.Add("a");
+				wizard.Add("b");
+				wizard.Run(delegate
+				{
+					TestWizard.RaiseClick(wizard.Step("b"));
+					Assert.AreEqual(mode == OrientationPanelStepMode.AllEnabled, wizard.ActivePage != a, mode.ToString());
+				});
+			}
+
+			wizard = new TestWizard();
+			wizard.OrientationPanelStepMode = OrientationPanelStepMode.HistoryNavigationEnabled;
+			a = wizard.Add("a");
+			b = wizard.Add("b");
+			c = wizard.Add("c");
+			wizard.Run(delegate
+			{
+				TestWizard.RaiseClick(wizard.Step("c"));
+				Assert.AreSame(a, wizard.ActivePage, "c is not reached yet");
+				TestWizard.RaiseClick(wizard.Step("b"));
+				Assert.AreSame(b, wizard.ActivePage, "the next step is open");
+				TestWizard.RaiseClick(wizard.Step("a"));
+				Assert.AreSame(a, wizard.ActivePage, "a visited step stays open");
+			});
+		}
+
+		[Test]
+		public void StepsAreIndentedWithinThePanelAndFollowItsStyle()
+		{
+			TestWizard wizard = new TestWizard();
+			wizard.OrientationPanelLinkStyle = OrientationPanelLinkStyle.Bold;
+			wizard.OrientationPanelForeColor = System.Drawing.Color.Navy;
+			wizard.OrientationPanelBackColorSelected = System.Drawing.Color.Gold;
+			TestPage top = wizard.Add("top");
+			wizard.AddSub(wizard.AddSub(top, "sub"), "subsub");
+			TestPage longPage = wizard.Add("long");
+			longPage.StepTitle = new string('x', 70);
+			wizard.Run(delegate
+			{
+				Control panel = wizard.Find("navPanel");
+				List<Label> steps = wizard.Steps;
+				Assert.AreEqual(new string('x', 60) + "...", steps[3].Text);
+				Assert.Less(steps[0].Left, steps[1].Left);
+				Assert.Less(steps[1].Left, steps[2].Left);
+				Assert.IsTrue(steps[0].Font.Bold);
+				Assert.AreEqual(System.Drawing.Color.Gold, steps[0].BackColor);
+				Assert.AreEqual(System.Drawing.Color.Navy, steps[1].ForeColor);
+
+				wizard.OrientationPanelWidth = 200;
+				foreach (Label step in wizard.Steps)
+					Assert.AreEqual(panel.ClientSize.Width, step.Right, step.Text);
+
+				Assert.AreEqual(675, wizard.Width);
+				wizard.ShowOrientationPanel = false;
+				Assert.AreEqual(525, wizard.Width);
+			});
+		}
+
+		[Test]
+		public void SubPagesAndTheSelectedBranchAreWalkedAndFoundById()
+		{
+			TestWizard wizard = new TestWizard();
+			wizard.Add("welcome");
+			TestPage options = wizard.Add("options");
+			TestPage sub2 = wizard.AddSub(options, "sub2");
+			TestPage sub1 = new TestPage(wizard, "sub1");
+			options.InsertSubPageBefore("sub2", sub1);
+			options.InsertSubPageAfter("sub2", new TestPage(wizard, "sub3"));
+			options.RemoveSubPage("sub3");
+			TestPage deep = wizard.AddSub(sub2, "deep");
+			TestPage choice = new TestPage(wizard, "choice");
+			foreach (string branch in new[] { "left", "right" })
+			{
+				BranchPage page = new BranchPage(wizard, choice);
+				page.Id = branch;
+				choice.AddSubPage(page);
+				wizard.AddSub(page, branch + "1");
+			}
+			wizard.AddPage(choice);
+			wizard.Add("end");
+			Assert.IsTrue(options.IsSubPage(sub1));
+			Assert.AreSame(sub2, options.GetSubPage("sub2"));
+			Refused("This page holds branch pages, so only branch pages can be added under it.", delegate { wizard.AddSub(choice, "plain"); });
+
+			wizard.Run(delegate
+			{
+				Assert.AreEqual(new[] { "welcome", "options", "sub1", "sub2", "deep", "choice", "left1", "end" }, wizard.StepTitles);
+				Assert.AreSame(deep, wizard.GetPage("deep"));
+				wizard.GotoPage("sub1");
+				Assert.AreSame(sub1, wizard.ActivePage);
+				wizard.OnNext();
+				wizard.OnNext();
+				Assert.AreSame(deep, wizard.ActivePage);
+				wizard.OnNext();
+				Assert.AreSame(choice, wizard.ActivePage);
+				choice.OnBranchChange("right");
+				Assert.AreEqual(new[] { "welcome", "options", "sub1", "sub2", "deep", "choice", "right1", "end" }, wizard.StepTitles);
+				wizard.OnNext();
+				Assert.AreEqual("right1", wizard.ActivePage.Id);
+				wizard.OnNext();
+				Assert.AreEqual("end", wizard.ActivePage.Id);
+				Refused("The branch 'middle' does not exist.", delegate { choice.OnBranchChange("middle"); });
+				Refused("Could not get the page 'nowhere': there is no such page.", delegate { wizard.GotoPage("nowhere"); });
+				Refused("Could not get the sub page 'x': the page has no sub pages.", delegate { sub1.GetSubPage("x"); });
+			});
+		}
+
+		[Test]
+		public void TitleShowsTheStepNumberAsAsked()
+		{
+			TestWizard wizard = new TestWizard();
+			wizard.Title = "Setup";
+			wizard.Add("a");
+			wizard.Add("b");
+			wizard.Add("c");
+			wizard.Run(delegate
+			{
+				wizard.OnNext();
+				Assert.AreEqual("Setup", wizard.Text);
+				wizard.WizardTitleType = TitleType.Number;
+				Assert.AreEqual("Setup - Step 2", wizard.Text);
+				wizard.WizardTitleType = TitleType.NumberOfN;
+				Assert.AreEqual("Setup - Step 2 of 3", wizard.Text);
+			});
+		}
+
+		[Test]
+		public void ProgressPageLocksNavigationWhileActiveAndShowsTheWaitCursorFromStartToStop()
+		{
+			TestWizard wizard = new TestWizard();
+			TestPage a = wizard.Add("a");
+			ProgressPage progress = new ProgressPage(wizard);
+			progress.Id = progress.StepTitle = "work";
+			wizard.AddPage(progress);
+			TestPage b = wizard.Add("b");
+			wizard.Run(delegate
+			{
+				wizard.OnNext();
+				Assert.AreSame(progress, wizard.ActivePage);
+				Assert.IsFalse(wizard.Button("BtnPrevious").Enabled);
+				Assert.IsFalse(wizard.Button("BtnNext").Enabled);
+				Assert.IsFalse(wizard.Button("BtnFinish").Enabled);
+				TestWizard.RaiseClick(wizard.Step("a"));
+				Assert.AreSame(progress, wizard.ActivePage);
+
+				progress.StatusText = "Copying";
+				Label status = (Label)progress.Controls.Find("statusText", true)[0];
+				Assert.AreEqual("Copying", status.Text);
+				Assert.IsTrue(status.Font.Bold);
+				Assert.AreEqual("Status:", progress.Controls.Find("statusLabel", true)[0].Text);
+
+				Assert.AreEqual(Cursors.Default, progress.Cursor);
+				progress.Start();
+				Assert.AreEqual(Cursors.WaitCursor, progress.Cursor);
+				progress.Stop();
+				Assert.AreEqual(Cursors.Default, progress.Cursor);
+
+				wizard.OnNext();
+				Assert.AreSame(b, wizard.ActivePage);
+				TestWizard.RaiseClick(wizard.Step("a"));
+				Assert.AreSame(a, wizard.ActivePage);
+			});
+		}
+
+		[Test]
+		public void ConfirmationPageEndsTheWizardWithOnlyItsCloseButton()
+		{
+			TestWizard wizard = new TestWizard();
+			wizard.Add("a");
+			ConfirmationPage done = new ConfirmationPage(wizard);
+			done.ActionTitle = "All done.";
+			done.InstructionText = "Click Close.";
+			wizard.AddPage(done);
+			wizard.DisplayConfirmation = true;
+			Assert.Throws<Exception>(delegate { done.AddSubPage(new TestPage(wizard, "under")); }, "A confirmation page cannot have sub pages.");
+			wizard.Run(delegate
+			{
+				wizard.OnNext();
+				Assert.AreSame(done, wizard.ActivePage);
+				Assert.AreEqual("All done.", done.Controls.Find("actionTitle", true)[0].Text);
+				Assert.AreEqual("Click Close.", done.Controls.Find("instructionLabel", true)[0].Text);
+				Assert.IsFalse(wizard.Button("BtnPrevious").Enabled);
+				Assert.IsFalse(wizard.Button("BtnNext").Enabled);
+				Assert.IsFalse(wizard.Button("BtnFinish").Enabled);
+				TestWizard.RaiseClick(wizard.Step("a"));
+				Assert.AreSame(done, wizard.ActivePage);
+				Assert.AreEqual("Close", wizard.Button("BtnCancel").Text);
+				using (TestWizard.MessageBoxAnswer no = new TestWizard.MessageBoxAnswer(DialogResult.No))
+				{
+					wizard.Button("BtnCancel").PerformClick();
+					Assert.IsFalse(wizard.Visible);
+					Assert.AreEqual(0, no.Count);
+				}
+			});
+		}
+
+		[Test]
+		public void FinishNeedsEveryPageValidAndEveryUnskippablePageVisited()
+		{
+			TestWizard wizard = new TestWizard();
+			TestPage a = wizard.Add("a");
+			TestPage b = wizard.Add("b");
+			TestPage c = wizard.Add("c");
+			wizard.Run(delegate
+			{
+				Button next = wizard.Button("BtnNext"), finish = wizard.Button("BtnFinish");
+				Assert.IsTrue(next.Visible);
+				Assert.IsFalse(finish.Visible);
+				wizard.GotoPage(c);
+				Assert.IsFalse(next.Visible);
+				Assert.IsTrue(finish.Visible);
+				Assert.IsFalse(finish.Enabled, "b was not visited");
+				b.CanSkip = true;
+				b.ReportValidity();
+				Assert.IsTrue(finish.Enabled);
+				a.Valid = false;
+				a.ReportValidity();
+				Assert.IsFalse(finish.Enabled, "a is not valid");
+				a.Valid = true;
+				a.Visited = false;
+				a.ReportValidity();
+				Assert.IsFalse(finish.Enabled, "a is no longer visited");
+				wizard.ShowOrientationPanel = false;
+				a.ReportValidity();
+				Assert.IsTrue(finish.Enabled, "visits count only with the orientation panel");
+
+				wizard.ShowNextAndFinishTogether = true;
+				wizard.GotoPage(a);
+				Assert.IsTrue(next.Visible);
+				Assert.IsTrue(finish.Visible);
+			});
+		}
+
+		[Test]
+		public void UserDataIsStoredByKeyAndMissingKeysAreRefused()
+		{
+			TestWizard wizard = new TestWizard();
+			Assert.IsNull(wizard.GetUserData("name"));
+			wizard.SetUserData("name", "Ada");
+			wizard.SetUserData("name", "Grace");
+			Assert.AreEqual("Grace", wizard.GetUserData("name"));
+			Assert.IsTrue(wizard.DoesUserDataExist("name"));
+			Assert.IsFalse(wizard.DoesUserDataExist("age"));
+			Refused("No user data is stored under the key 'age'.", delegate { wizard.GetUserData("age"); });
+			Assert.Throws<ArgumentNullException>(delegate { wizard.SetUserData(null, 1); });
+			Assert.Throws<ArgumentNullException>(delegate { wizard.GetUserData(null); });
+
+			Hashtable store = new Hashtable();
+			wizard.SetUserDataStorageObject(store);
+			wizard.SetUserData("age", 36);
+			Assert.AreEqual(36, store["age"]);
+			Assert.IsFalse(wizard.DoesUserDataExist("name"));
+		}
+
+		[Test]
+		public void F1AsksForThePageKeywordThenTheWizards()
+		{
+			TestWizard wizard = new TestWizard();
+			TestPage a = wizard.Add("a");
+			a.HelpKeyword = "page-topic";
+			wizard.HelpKeyword = "wizard-topic";
+			wizard.HelpFile = "guide.chm";
+			List<string> asked = new List<string>();
+			HelpProvider provider = (HelpProvider)typeof(WizardForm)
+				.GetField("helpProvider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
+			wizard.HelpRequested += delegate
+			{
+				if (provider.GetShowHelp(wizard)) asked.Add(provider.GetHelpKeyword(wizard));
+			};
+			wizard.Run(delegate
+			{
+				wizard.PressF1();
+				Assert.AreEqual(new[] { "page-topic", "wizard-topic" }, asked);
+				Assert.AreEqual("guide.chm", provider.HelpNamespace);
+				Assert.IsFalse(provider.GetShowHelp(wizard), "help is off again after F1");
+
+				Control button = wizard.Button("BtnNext");
+				wizard.SetControlHelpPopupText(button, "Goes on.");
+				Assert.IsTrue(provider.GetShowHelp(button));
+				Assert.AreEqual("Goes on.", provider.GetHelpString(button));
+				wizard.SetControlHelpPopupText(button, "");
+				Assert.IsFalse(provider.GetShowHelp(button));
+				wizard.SetControlHelpKeyword(button, "next-topic");
+				Assert.IsTrue(provider.GetShowHelp(button));
+				Assert.AreEqual(HelpNavigator.KeywordIndex, provider.GetHelpNavigator(button));
+			});
+		}
+
+		[Test]
+		public void LayoutOptionsActOnTheirPanels()
+		{
+			TestWizard wizard = new TestWizard();
+			wizard.Add("a");
+			System.Drawing.Bitmap image = new System.Drawing.Bitmap(4, 4);
+			wizard.Run(delegate
+			{
+				wizard.ShowHeader = false;
+				Assert.IsFalse(wizard.Find("headerBannerPanel").Visible);
+				wizard.ShowLowerLeftPanel = true;
+				Control lowerLeft = wizard.Find("lowerLeftPanel"), navigation = wizard.Find("navPanel");
+				Assert.IsTrue(lowerLeft.Visible);
+
+				wizard.ButtonBarBackColor = System.Drawing.Color.Red;
+				wizard.LowerLeftPanelBackColor = System.Drawing.Color.Green;
+#pragma warning disable 618
+				wizard.NavPanelBackColor = System.Drawing.Color.Blue;
+				wizard.NavPanelBackgroundImage = image;
+#pragma warning restore 618
+				Assert.AreEqual(System.Drawing.Color.Red, wizard.Find("buttonBar").BackColor);
+				Assert.AreEqual(System.Drawing.Color.Green, lowerLeft.BackColor);
+				Assert.AreEqual(System.Drawing.Color.Blue, wizard.NavigationPanelBackColor);
+				Assert.AreSame(image, navigation.BackgroundImage);
+				Assert.AreSame(image, wizard.NavigationPanelBackgroundImage);
+				Assert.IsNull(lowerLeft.BackgroundImage);
+				wizard.LowerLeftPanelBackgroundImage = image;
+				Assert.AreSame(image, lowerLeft.BackgroundImage);
+
+				Control padding = wizard.Find("orientationPanelBorderLine");
+				wizard.OrientationPaddingColor = System.Drawing.Color.Black;
+				wizard.OrientationPaddingWidth = 5;
+				Assert.AreEqual(System.Drawing.Color.Black, padding.BackColor);
+				Assert.AreEqual(5, padding.Width);
+				wizard.OrientationPaddingWidth = 0;
+				Assert.IsFalse(padding.Visible);
+				Assert.AreEqual(0, wizard.OrientationPaddingWidth);
 			});
 		}
 	}

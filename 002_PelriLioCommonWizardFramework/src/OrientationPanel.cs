@@ -262,7 +262,7 @@ namespace PelriLio.Common.WizardFramework
             {
                 // Does nothing when the clicked step is already active or selected, so a click on
                 // the current page does not cause a deactivate and reactivate.
-                if (this.Enabled
+                if (this.Enabled && m_NavGuide.Enabled
                     && !Wizard.ActivePage.Equals(m_Page)
                     && !Selected)
                 {
@@ -738,7 +738,6 @@ namespace PelriLio.Common.WizardFramework
                 {
                     switch (this.OrientationPanelStepMode)
                     {
-                        case PelriLio.Common.WizardFramework.OrientationPanelStepMode.HistoryNavigationEnabled:
                         case PelriLio.Common.WizardFramework.OrientationPanelStepMode.AllDisabled:
                             this.activeStep.Enabled = false;
                             break;
@@ -802,8 +801,8 @@ namespace PelriLio.Common.WizardFramework
 
 
         /// <summary>
-        /// Restacks every step from the top margin and sets its width to the full client width,
-        /// which drops the indentation width cut that CreateNavStep applied.
+        /// Restacks every step from the top margin and sets its width so that it ends at the
+        /// panel's right edge, as CreateNavStep does.
         /// </summary>
         private void ResizeControls()
         {
@@ -811,7 +810,7 @@ namespace PelriLio.Common.WizardFramework
             foreach (Step step in this.Controls)
             {
                 step.Top = y;
-                step.Width = this.ClientSize.Width;
+                step.Width = this.ClientSize.Width - step.Left;
                 y += step.Height + WizardSettings.OrientationPanelStepSeparator;
             }
             Invalidate();
@@ -927,8 +926,8 @@ namespace PelriLio.Common.WizardFramework
         }
 
         /// <summary>
-        /// Hides Control.Enabled: this flag is only stored and does not disable the panel or its
-        /// steps.
+        /// Hides Control.Enabled: while this flag is false a click on a step changes no page; the
+        /// panel and its steps stay enabled controls.
         /// </summary>
         public new bool Enabled
         {

@@ -1,8 +1,8 @@
 namespace PelriLio.Common.WizardFramework
 {
     /// <summary>
-    /// Page for long-running work. While it is active, navigation is locked and a wait cursor is
-    /// shown.
+    /// Page for long-running work. While it is active, navigation is locked; Start shows a wait
+    /// cursor until Stop.
     /// </summary>
     public class ProgressPage : WizardPage
     {
@@ -127,13 +127,11 @@ namespace PelriLio.Common.WizardFramework
             this.progressStatusPanel.Size = new System.Drawing.Size(500, 28);
             this.progressStatusPanel.StatusText = "";
             this.progressStatusPanel.TabIndex = 1;
-            this.progressStatusPanel.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             this.Controls.Add(this.progressStatusPanel);
             // 
             // ProgressPage
             // 
             this.Name = "ProgressPage";
-            this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             this.Controls.SetChildIndex(this.progressStatusPanel, 0);
             this.ResumeLayout(false);
             this.PerformLayout();

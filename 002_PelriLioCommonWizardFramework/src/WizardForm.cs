@@ -770,7 +770,7 @@ namespace PelriLio.Common.WizardFramework
                     page.Id, pageId, pageId);
             }
 
-            if (page.GetType() == typeof(ConfirmationPage) && index < this.pageList.Count)
+            if (page.GetType() == typeof(ConfirmationPage) && index < this.pageList.Count - 1)
             {
                 ThrowException(Properties.Resources.ConfirmationPageNoAfterPage);
             }
@@ -941,7 +941,8 @@ namespace PelriLio.Common.WizardFramework
                 // resolve to the earliest tree.
                 for (index = 0; index < this.pages.Count; index++)
                 {
-                    page = ((WizardPage)this.pages[this.pageList[index]]).GetSubPage(pageId);
+                    page = (WizardPage)this.pages[this.pageList[index]];
+                    page = page.SubPageCount > 0 ? page.GetSubPage(pageId) : null;
                     if (page != null)
                     {
                         return page;
@@ -1232,18 +1233,18 @@ namespace PelriLio.Common.WizardFramework
         }
 
         /// <summary>
-        /// Gets or sets the image to use as the background image for the wizard's lower left panel.
+        /// Gets or sets the image to use as the background image for the wizard's navigation panel.
         /// </summary>
         [ObsoleteAttribute("Use NavigationPanelBackgroundImage instead")]
         public Image NavPanelBackgroundImage
         {
             get
             {
-                return this.lowerLeftPanel.BackgroundImage;
+                return this.navPanel.BackgroundImage;
             }
             set
             {
-                this.lowerLeftPanel.BackgroundImage = value;
+                this.navPanel.BackgroundImage = value;
             }
         }
 

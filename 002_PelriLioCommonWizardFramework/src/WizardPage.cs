@@ -276,8 +276,7 @@ namespace PelriLio.Common.WizardFramework
         public bool Visited
         {
             get { return visited; }
-            // Any assigned value marks the page visited; this setter never clears the flag.
-            set { visited = true; }
+            set { visited = value; }
         }
 
         /// <summary>
@@ -902,8 +901,8 @@ namespace PelriLio.Common.WizardFramework
             if (pageId == null)
                 throw new ArgumentNullException("pageId");
 
-            // An empty page throws instead of returning null. A recursive search that reaches a
-            // leaf sub page throws as well.
+            // An empty page throws instead of returning null. The recursive search below asks only
+            // the sub pages that have sub pages of their own.
             if (subPages == null || subPages.Count == 0)
                 WizardForm.ThrowException(Resources.CouldNotGetSubPageListEmpty, pageId);
 
@@ -915,8 +914,8 @@ namespace PelriLio.Common.WizardFramework
             WizardPage foundPage = null;
             for (int i = 0; i < subPages.Count; i++)
             {
-                foundPage = ((WizardPage)
-                    (subPages[subPageList[i]])).GetSubPage(pageId);
+                foundPage = (WizardPage)subPages[subPageList[i]];
+                foundPage = foundPage.SubPageCount > 0 ? foundPage.GetSubPage(pageId) : null;
 
                 //found it stop
                 if (foundPage != null)
