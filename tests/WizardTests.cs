@@ -193,7 +193,14 @@ namespace PelriLio.Common.Tests
 			longPage.StepTitle = new string('x', 70);
 			wizard.Run(delegate
 			{
-				Control panel = wizard.Find("navPanel");
+				ScrollableControl panel = (ScrollableControl)wizard.Find("navPanel");
+				Action stepsEndAtTheRightEdge = delegate
+				{
+					foreach (Label step in wizard.Steps)
+						Assert.AreEqual(panel.ClientSize.Width, step.Right, step.Text);
+					Assert.IsFalse(panel.HorizontalScroll.Visible);
+				};
+				stepsEndAtTheRightEdge();
 				List<Label> steps = wizard.Steps;
 				Assert.AreEqual(new string('x', 60) + "...", steps[3].Text);
 				Assert.Less(steps[0].Left, steps[1].Left);
@@ -203,8 +210,7 @@ namespace PelriLio.Common.Tests
 				Assert.AreEqual(System.Drawing.Color.Navy, steps[1].ForeColor);
 
 				wizard.OrientationPanelWidth = 200;
-				foreach (Label step in wizard.Steps)
-					Assert.AreEqual(panel.ClientSize.Width, step.Right, step.Text);
+				stepsEndAtTheRightEdge();
 
 				Assert.AreEqual(675, wizard.Width);
 				wizard.ShowOrientationPanel = false;

@@ -832,6 +832,16 @@ namespace PelriLio.Common.WizardFramework
         }
 
         /// <summary>
+        /// Mono scales the form's controls (AutoScaleBaseSize) after the panel has taken its new
+        /// size, so the steps are laid out again once they are scaled too.
+        /// </summary>
+        protected override void ScaleCore(float dx, float dy)
+        {
+            base.ScaleCore(dx, dy);
+            ResizeControls();
+        }
+
+        /// <summary>
         /// Used only in history mode. It enables the step after the active one; if that page was
         /// visited or can be skipped, it keeps enabling later steps up to and including the first
         /// one that cannot be skipped.
