@@ -4,7 +4,7 @@ export LANG := en_US.UTF-8
 
 PACKAGES = mono-devel mono-xbuild libgdiplus xvfb xauth nunit-console libnunit-cil-dev gcc make
 
-.PHONY: deps build test clean
+.PHONY: deps build test example clean
 
 deps:
 	apt-get update
@@ -17,6 +17,10 @@ build:
 
 test: build
 	cd bin && xvfb-run -a nunit-console -nologo PelriLio.Common.Tests.dll
+
+# Starts the example; without a display it runs on a virtual one (xvfb-run).
+example: build
+	cd bin && if [ -n "$$DISPLAY" ]; then mono Example.exe; else xvfb-run -a -s "-screen 0 1024x768x24" mono Example.exe; fi
 
 clean:
 	rm -rf bin */obj
