@@ -101,10 +101,10 @@ namespace PelriLio.Common.Tests
 				{
 					wizard.PressKey(Keys.Escape);
 					Assert.AreEqual("Cancel the wizard|Really stop?", no.Text);
-					Assert.IsTrue(wizard.Visible);
-					no.Count = 0;
-					wizard.Close();
 					Assert.AreEqual(1, no.Count);
+					Assert.IsTrue(wizard.Visible);
+					wizard.Close();
+					Assert.AreEqual(2, no.Count);
 					Assert.IsTrue(wizard.Visible);
 				}
 				using (TestWizard.MessageBoxAnswer yes = new TestWizard.MessageBoxAnswer(DialogResult.Yes))

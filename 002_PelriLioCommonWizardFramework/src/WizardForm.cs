@@ -1294,8 +1294,10 @@ namespace PelriLio.Common.WizardFramework
             this.navPanel.SetColors();
 
             // Mapping the form's CancelButton to the bar's cancel button makes Esc behave like
-            // clicking Cancel.
+            // clicking Cancel. That gives the button DialogResult.Cancel, which Mono acts on as a
+            // second close after OnCancel's, asking once more; OnCancel alone closes.
             this.CancelButton = this.buttonBar.CancelButton;
+            this.buttonBar.CancelButton.DialogResult = DialogResult.None;
             ResizeForm();
 
             this.CenterToParent();
