@@ -46,6 +46,8 @@ namespace PelriLio.Common.Tests
 			Assert.AreEqual(1, wizard.InsertPageBefore("c", new TestPage(wizard, "b")));
 			Assert.AreEqual(0, wizard.InsertPageBefore(0, new TestPage(wizard, "first")));
 			Assert.AreEqual(4, wizard.InsertPageAfter(3, new TestPage(wizard, "d")));
+			wizard.AddSub(wizard.Add("unwanted"), "unwanted sub");
+			wizard.RemovePage("unwanted");
 			Refused("Could not add the page: a page with the id 'a' already exists.", delegate { wizard.Add("a"); });
 			Refused("A branch page can only be a sub page, not a top-level page.", delegate { wizard.AddPage(new BranchPage(wizard, null)); });
 			wizard.Run(delegate

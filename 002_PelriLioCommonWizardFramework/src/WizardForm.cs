@@ -880,7 +880,8 @@ namespace PelriLio.Common.WizardFramework
                     pages = null;
                     pageList = null;
                 }
-                else if (!pages.ContainsKey(activePage.Id) && !pages.ContainsKey(activePage.TopMostPage.Id))
+                // Before Start no page is active, and none needs to take over.
+                else if (activePage != null && !pages.ContainsKey(activePage.Id) && !pages.ContainsKey(activePage.TopMostPage.Id))
                 {
                     // The removed page was last in order, so the new last page is used instead.
                     // For example, removing index 4 of 5 leaves 4 pages, and index 4 becomes 3.

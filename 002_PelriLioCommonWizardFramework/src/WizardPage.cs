@@ -956,7 +956,7 @@ namespace PelriLio.Common.WizardFramework
 
             // This compares this page's own active sub page with the wizard's active page, then
             // asks each child the same thing for deeper levels.
-            if (this.activeSubPage == Wizard.ActivePage)
+            if (this.activeSubPage != null && this.activeSubPage == Wizard.ActivePage)
                 return true;
 
             foreach (WizardPage page in subPages.Values)
