@@ -232,7 +232,7 @@ namespace PelriLio.Common.Tests
 			options.InsertSubPageAfter("sub2", new TestPage(wizard, "sub3"));
 			options.RemoveSubPage("sub3");
 			TestPage deep = wizard.AddSub(sub2, "deep");
-			TestPage choice = new TestPage(wizard, "choice");
+			TestPage choice = wizard.Add("choice");
 			foreach (string branch in new[] { "left", "right" })
 			{
 				BranchPage page = new BranchPage(wizard, choice);
@@ -240,7 +240,6 @@ namespace PelriLio.Common.Tests
 				choice.AddSubPage(page);
 				wizard.AddSub(page, branch + "1");
 			}
-			wizard.AddPage(choice);
 			wizard.Add("end");
 			Assert.IsTrue(options.IsSubPage(sub1));
 			Assert.AreSame(sub2, options.GetSubPage("sub2"));

@@ -524,12 +524,13 @@ namespace PelriLio.Common.WizardFramework
 
         /// <summary>
         /// A page added under an unselected branch gets no navigation step until OnBranchChange
-        /// selects that branch. BranchPages never hold steps for their own sub pages.
+        /// selects that branch. BranchPages never get a step, nor hold steps for their own sub
+        /// pages.
         /// </summary>
         internal bool OKToInsertNavStep(WizardPage page)
         {
             // Steps for a branch's pages are added by OnBranchChange when the branch is selected.
-            if (this is BranchPage)
+            if (this is BranchPage || page is BranchPage)
                 return false;
 
             if (page.ParentPage != null)
