@@ -1974,8 +1974,8 @@ namespace PelriLio.Common.WizardFramework
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.ClientSize = new System.Drawing.Size(669, 425);
-            this.Controls.Add(this.buttonBar);
             this.Controls.Add(this.interiorPagePanel);
+            this.Controls.Add(this.buttonBar);
             this.Controls.Add(this.navButtonBarBorderLine);
             this.Controls.Add(this.orientationPanelBorderLine);
             this.Controls.Add(this.leftPanel);
