@@ -341,8 +341,8 @@ namespace PelriLio.Common.Tests
 				wizard.OnNext();
 				Assert.AreSame(done, wizard.ActivePage);
 				Assert.AreEqual("All done.", done.Controls.Find("actionTitle", true)[0].Text);
-				Assert.AreEqual("Click Close.", done.Controls.Find("instructionLabel", true)[0].Text);
-				Control instruction = done.Controls.Find("instructionLabel", true)[0], bar = wizard.Controls.Find("buttonBar", true)[0];
+				Control instruction = done.Controls.Find("instructionLabel", true)[0], bar = wizard.Find("buttonBar");
+				Assert.AreEqual("Click Close.", instruction.Text);
 				Assert.LessOrEqual(wizard.PointToClient(instruction.PointToScreen(new System.Drawing.Point(0, instruction.Height))).Y, bar.Top, "The instruction shows above the button bar.");
 				Assert.IsFalse(wizard.Button("BtnPrevious").Enabled);
 				Assert.IsFalse(wizard.Button("BtnNext").Enabled);
