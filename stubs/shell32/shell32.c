@@ -2,7 +2,7 @@
  * Stand-in for Windows' Shell32.dll on Linux under Mono. It is not Windows' library: it exports
  * only the two functions that PelriLio.Common.Utilities.Win32.Shell32 calls, with Windows' order
  * and meaning of their parameters, and hands icons back the way Mono's System.Drawing takes an
- * HICON: as a libgdiplus bitmap.
+ * HICON: as a libgdiplus bitmap. It also stands in for User32.dll's DestroyIcon, which frees them.
  *
  * ExtractIconEx reads .ico files (reserved 0, type 1) and decodes the file's own uncompressed
  * 1, 4, 8, 24 and 32 bit images; PNG-compressed images are not read. Any other file has no icons.
@@ -27,6 +27,7 @@ typedef struct
 extern int GdiplusStartup(uintptr_t *token, const GdiplusStartupInput *input, void *output);
 extern int GdipCreateBitmapFromScan0(int width, int height, int stride, int format, uint8_t *scan0, GpBitmap **bitmap);
 extern int GdipBitmapSetPixel(GpBitmap *bitmap, int x, int y, uint32_t argb);
+extern int GdipDisposeImage(GpBitmap *image);
 
 #define PIXEL_FORMAT_32BPP_ARGB 0x0026200A
 #define SHGFI_SMALLICON 0x1
@@ -220,4 +221,9 @@ uintptr_t SHGetFileInfo(const char *pszPath, uint32_t dwFileAttributes, SHFILEIN
     psfi->hIcon = bitmap;
     psfi->iIcon = 0;
     return 1;
+}
+
+int DestroyIcon(void *hIcon)
+{
+    return hIcon != NULL && GdipDisposeImage(hIcon) == 0;
 }

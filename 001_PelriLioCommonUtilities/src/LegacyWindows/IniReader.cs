@@ -80,7 +80,7 @@ namespace PelriLio.Common.Utilities.LegacyWindows
 			{
 				// Leading whitespace before the bracket is allowed and case is ignored, so
 				// "[Main]" matches "  [MAIN]".
-				sectionTest = new Regex(string.Format(@"^\s*\[{0}\]",section),RegexOptions.IgnoreCase);
+				sectionTest = new Regex(string.Format(@"^\s*\[{0}\]",Regex.Escape(section)),RegexOptions.IgnoreCase);
 				file = new StreamReader(iniPath);
 
 				// Only the first matching section is searched; any later section with the same
@@ -137,7 +137,7 @@ namespace PelriLio.Common.Utilities.LegacyWindows
                                                          \s*
                                                          =
                                                          \s*
-                                                         (.*)",key);
+                                                         (.*)",Regex.Escape(key));
 
 				keypair = new Regex(pattern, RegexOptions.IgnorePatternWhitespace | RegexOptions.Compiled | RegexOptions.IgnoreCase);
 				zeroTest = new Regex(@";.*",RegexOptions.IgnoreCase);

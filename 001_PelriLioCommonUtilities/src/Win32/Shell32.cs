@@ -73,6 +73,9 @@ namespace PelriLio.Common.Utilities.Win32
 		#region P/Invoke Declarations.
 		[DllImport("Shell32.Dll",CharSet=System.Runtime.InteropServices.CharSet.Auto)]
 		private static extern uint ExtractIconEx(string lpszFile, int nIconIndex, IntPtr[] phiconLarge, IntPtr[] phiconSmall, uint nIcons);
+
+		[DllImport("User32.dll")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
 		#endregion
 
 		/// <summary>
@@ -104,15 +107,17 @@ namespace PelriLio.Common.Utilities.Win32
 				// Get 32x32 & 16x16 icons. 
 				Shell32.ExtractIconEx(fileName, 0, Small , Large, icons);
 
-				// Get the specified icon.
+				// Get the specified icon. The clone owns a copy, so every extracted handle is destroyed.
 				if (size == IconSize.Small)
 				{
-					iconRet = Icon.FromHandle(Large[iconIndex]);
+					iconRet = (Icon)Icon.FromHandle(Large[iconIndex]).Clone();
 				}
 				else
 				{
-					iconRet = Icon.FromHandle(Small[iconIndex]);
+					iconRet = (Icon)Icon.FromHandle(Small[iconIndex]).Clone();
 				}
+				foreach (IntPtr handle in Large) Shell32.DestroyIcon(handle);
+				foreach (IntPtr handle in Small) Shell32.DestroyIcon(handle);
 			}
 
 			return iconRet;
@@ -145,8 +150,9 @@ namespace PelriLio.Common.Utilities.Win32
 						  (uint)Marshal.SizeOf(info), 
 						  flags);
 
-			// The Icon wraps the handle without owning it.
-			iconRet = Icon.FromHandle(info.hIcon);
+			// The Icon wraps the handle without owning it, so it is cloned and the handle destroyed.
+			iconRet = (Icon)Icon.FromHandle(info.hIcon).Clone();
+			DestroyIcon(info.hIcon);
 			
 			return iconRet;
 		}
