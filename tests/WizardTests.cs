@@ -24,8 +24,11 @@ namespace PelriLio.Common.Tests
 			TestPage welcome = wizard.Add("welcome");
 			wizard.Add("options");
 			wizard.Add("finish");
+			bool loaded = false;
+			wizard.Load += delegate { loaded = true; };
 			wizard.Run(delegate
 			{
+				Assert.IsTrue(loaded);
 				Assert.IsTrue(wizard.Visible);
 				Assert.AreSame(welcome, wizard.ActivePage);
 				Assert.IsTrue(welcome.Visible);
@@ -189,6 +192,8 @@ namespace PelriLio.Common.Tests
 			wizard.OrientationPanelLinkStyle = OrientationPanelLinkStyle.Bold;
 			wizard.OrientationPanelForeColor = System.Drawing.Color.Navy;
 			wizard.OrientationPanelBackColorSelected = System.Drawing.Color.Gold;
+			wizard.OrientationPanelFont = new System.Drawing.Font(System.Drawing.FontFamily.GenericSerif, 20);
+			wizard.OrientationPanelFont = wizard.EnvironmentFont;
 			TestPage top = wizard.Add("top");
 			wizard.AddSub(wizard.AddSub(top, "sub"), "subsub");
 			TestPage longPage = wizard.Add("long");
@@ -208,6 +213,7 @@ namespace PelriLio.Common.Tests
 				Assert.Less(steps[0].Left, steps[1].Left);
 				Assert.Less(steps[1].Left, steps[2].Left);
 				Assert.IsTrue(steps[0].Font.Bold);
+				Assert.AreEqual(wizard.EnvironmentFont.Size, steps[0].Font.Size, "the panel font set back to the environment font");
 				Assert.AreEqual(System.Drawing.Color.Gold, steps[0].BackColor);
 				Assert.AreEqual(System.Drawing.Color.Navy, steps[1].ForeColor);
 
@@ -224,12 +230,13 @@ namespace PelriLio.Common.Tests
 		public void SubPagesAndTheSelectedBranchAreWalkedAndFoundById()
 		{
 			TestWizard wizard = new TestWizard();
-			wizard.Add("welcome");
+			TestPage welcome = wizard.Add("welcome");
 			TestPage options = wizard.Add("options");
 			TestPage sub2 = wizard.AddSub(options, "sub2");
 			TestPage sub1 = new TestPage(wizard, "sub1");
 			options.InsertSubPageBefore("sub2", sub1);
-			options.InsertSubPageAfter("sub2", new TestPage(wizard, "sub3"));
+			options.InsertSubPageAfter("sub2", wizard.AddSub(welcome, "sub3"));
+			Assert.AreEqual(0, welcome.SubPageCount, "a sub page inserted elsewhere leaves its parent");
 			options.RemoveSubPage("sub3");
 			TestPage deep = wizard.AddSub(sub2, "deep");
 			TestPage choice = wizard.Add("choice");
@@ -239,6 +246,7 @@ namespace PelriLio.Common.Tests
 				page.Id = branch;
 				choice.AddSubPage(page);
 				wizard.AddSub(page, branch + "1");
+				wizard.AddSub(page, branch + "2");
 			}
 			wizard.Add("end");
 			Assert.IsTrue(options.IsSubPage(sub1));
@@ -247,7 +255,7 @@ namespace PelriLio.Common.Tests
 
 			wizard.Run(delegate
 			{
-				Assert.AreEqual(new[] { "welcome", "options", "sub1", "sub2", "deep", "choice", "left1", "end" }, wizard.StepTitles);
+				Assert.AreEqual(new[] { "welcome", "options", "sub1", "sub2", "deep", "choice", "left1", "left2", "end" }, wizard.StepTitles);
 				Assert.AreSame(deep, wizard.GetPage("deep"));
 				wizard.GotoPage("sub1");
 				Assert.AreSame(sub1, wizard.ActivePage);
@@ -257,9 +265,17 @@ namespace PelriLio.Common.Tests
 				wizard.OnNext();
 				Assert.AreSame(choice, wizard.ActivePage);
 				choice.OnBranchChange("right");
-				Assert.AreEqual(new[] { "welcome", "options", "sub1", "sub2", "deep", "choice", "right1", "end" }, wizard.StepTitles);
+				wizard.AddSub(wizard.GetPage("right1"), "right1a");
+				string[] rightSteps = { "welcome", "options", "sub1", "sub2", "deep", "choice", "right1", "right1a", "right2", "end" };
+				Assert.AreEqual(rightSteps, wizard.StepTitles, "a page added in the selected branch has its step");
+				choice.OnBranchChange("left");
+				choice.OnBranchChange("right");
+				Assert.AreEqual(rightSteps, wizard.StepTitles, "a branch's nested pages keep their place");
 				wizard.OnNext();
 				Assert.AreEqual("right1", wizard.ActivePage.Id);
+				wizard.OnNext();
+				Assert.AreEqual("right1a", wizard.ActivePage.Id);
+				wizard.GotoPage("right2");
 				wizard.OnNext();
 				Assert.AreEqual("end", wizard.ActivePage.Id);
 				Refused("The branch 'middle' does not exist.", delegate { choice.OnBranchChange("middle"); });

@@ -73,8 +73,16 @@ namespace PelriLio.Common.WizardFramework
                     {
                         e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
                         // For the Curved style the label is clipped to the rounded path, so the
-                        // corners outside the path are not drawn and do not take clicks.
-                        this.Region = new Region(path);
+                        // corners outside the path are not drawn and do not take clicks. A new
+                        // region is set only when the step's size changed the path, and the old
+                        // one is disposed.
+                        if (this.Region == null || this.Region.GetBounds(e.Graphics) != path.GetBounds())
+                        {
+                            Region oldRegion = this.Region;
+                            this.Region = new Region(path);
+                            if (oldRegion != null)
+                                oldRegion.Dispose();
+                        }
                     }
                 }
             }

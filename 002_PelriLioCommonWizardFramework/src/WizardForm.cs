@@ -662,8 +662,9 @@ namespace PelriLio.Common.WizardFramework
                 catch (System.Exception)
                 {
                     // On any failure after the id was queued, the id is taken back out of pageList
-                    // before rethrowing.
+                    // and the page out of the lookup table before rethrowing.
                     this.pageList.Remove(page.Id);
+                    this.pages.Remove(page.Id);
                     throw;
                 }
             }
@@ -722,7 +723,8 @@ namespace PelriLio.Common.WizardFramework
             }
             catch (System.Exception)
             {
-                this.pageList.Remove(pageId);
+                this.pageList.Remove(page.Id);
+                this.pages.Remove(page.Id);
                 throw;
             }
 
@@ -798,6 +800,7 @@ namespace PelriLio.Common.WizardFramework
                 {
                     this.pageList.Remove(page.Id);
                 }
+                this.pages.Remove(page.Id);
                 throw;
             }
 
@@ -1292,6 +1295,7 @@ namespace PelriLio.Common.WizardFramework
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             this.navPanel.SetColors();
 
             // Mapping the form's CancelButton to the bar's cancel button makes Esc behave like
@@ -1390,6 +1394,7 @@ namespace PelriLio.Common.WizardFramework
             {
                 e.Cancel = true;
             }
+            base.OnClosing(e);
         }
 
         internal void OnCancelClicked(Object sender, EventArgs e)

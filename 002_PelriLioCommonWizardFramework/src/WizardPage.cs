@@ -496,8 +496,8 @@ namespace PelriLio.Common.WizardFramework
                 {
                     hasBranchParentPage = true;
 
-                    //check to see if the branch parent page's parent has this page selected
-                    if (page.ParentPage != null && page.ParentPage.BranchPageId == pageID)
+                    //check to see if the branch parent page's parent has that branch page selected
+                    if (page.ParentPage != null && page.ParentPage.BranchPageId == page.pageID)
                     {
                         return true;
                     }
@@ -648,6 +648,15 @@ namespace PelriLio.Common.WizardFramework
                 WizardForm.ThrowException(Resources.CouldNotInsertSubPageBeforeNotExist, page.Id, pageId, pageId);
 
 
+            // A sub page of another page is moved: it leaves that page and its steps first.
+            if (page.ParentPage != null && page.ParentPage.SubPageCount > 0)
+            {
+                page.ParentPage.subPages.Remove(page.Id);
+                page.ParentPage.subPageList.Remove(page.Id);
+                if (page.navStep != null)
+                    page.RemoveBranchNavSteps(page);
+            }
+
             subPages.Add(page.pageID, page);
             // Both collections must stay in step. subPages maps id to page, while subPageList
             // alone holds the order.
@@ -719,6 +728,15 @@ namespace PelriLio.Common.WizardFramework
             if (index < 0 || index > (subPageList.Count - 1))
                 WizardForm.ThrowException(Resources.CouldNotInsertSubPageBeforeNotExist, page.Id, pageId, pageId);
 
+
+            // A sub page of another page is moved: it leaves that page and its steps first.
+            if (page.ParentPage != null && page.ParentPage.SubPageCount > 0)
+            {
+                page.ParentPage.subPages.Remove(page.Id);
+                page.ParentPage.subPageList.Remove(page.Id);
+                if (page.navStep != null)
+                    page.RemoveBranchNavSteps(page);
+            }
 
             subPages.Add(page.pageID, page);
             // Example: with sub pages [A, B], inserting after A puts the new page at index 1,
@@ -1147,12 +1165,14 @@ namespace PelriLio.Common.WizardFramework
                 if (subPages == null || subPages.Count == 0)
                     WizardForm.ThrowException(Resources.NoBranchPage, Id);
 
+                string previousBranchPageId = this.branchPageId;
+
 
                 try
                 {
                     // The entry is cast to BranchPage before the null check. A selected id that
                     // names an ordinary sub page throws InvalidCastException, which the catch
-                    // below clears and rethrows.
+                    // below undoes and rethrows.
                     BranchPage bp = (BranchPage)subPages[branchPageId];
 
                     if (bp == null)
@@ -1190,7 +1210,7 @@ namespace PelriLio.Common.WizardFramework
                 catch (Exception)
                 {
                     //put it back the way it was as we encountered problems.
-                    this.branchPageId = null;
+                    this.branchPageId = previousBranchPageId;
                     throw;
                 }
             }
@@ -1211,17 +1231,17 @@ namespace PelriLio.Common.WizardFramework
             if (page.subPages == null || page.subPages.Count == 0)
                 return;
 
-            page = (WizardPage)subPages[subPageList[0]];
+            WizardPage subPage = (WizardPage)page.subPages[page.subPageList[0]];
 
             // self-branches can only have branch pages
             // as sub pages, so if this sub page
             // is a branch page there is nothing more to add
-            if (page is BranchPage)
+            if (subPage is BranchPage)
                 return;
 
-            foreach (string key in subPageList)
+            foreach (string key in page.subPageList)
             {
-                AddBranchNavSteps(ref precPage, (WizardPage)subPages[key]);
+                AddBranchNavSteps(ref precPage, (WizardPage)page.subPages[key]);
             }
         }
 

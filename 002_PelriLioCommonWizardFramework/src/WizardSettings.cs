@@ -337,9 +337,8 @@ namespace PelriLio.Common.WizardFramework
 			fontBold = new Font(EnvironmentFont, FontStyle.Bold);
 			fontUnderline = new Font(EnvironmentFont, FontStyle.Underline);
 			
-			// When the panel font equals the environment font, the four panel fonts are left as
-			// they were, which at startup means the menu-font fonts rather than the ones just
-			// built above.
+			// When the panel font equals the environment font, the four panel fonts are the ones
+			// just built above.
 			if (!wizard.OrientationPanelFont.Equals(EnvironmentFont))
 			{
 				// The host's Font instance is stored as it is, so the regular panel font is shared
@@ -348,6 +347,13 @@ namespace PelriLio.Common.WizardFramework
 				orientationPanelFontItalic = new Font(wizard.OrientationPanelFont, FontStyle.Italic);
 				orientationPanelFontBold = new Font(wizard.OrientationPanelFont, FontStyle.Bold);
 				orientationPanelFontUnderline = new Font(wizard.OrientationPanelFont, FontStyle.Underline);
+			}
+			else
+			{
+				orientationPanelFontRegular = fontRegular;
+				orientationPanelFontItalic = fontItalic;
+				orientationPanelFontBold = fontBold;
+				orientationPanelFontUnderline = fontUnderline;
 			}
 		}
 		
