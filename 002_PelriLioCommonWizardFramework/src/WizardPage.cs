@@ -551,6 +551,21 @@ namespace PelriLio.Common.WizardFramework
             return true;
         }
 
+        /// <summary>
+        /// A sub page of another page that is inserted elsewhere is moved: it leaves that page's
+        /// lists and the navigator first, keeping its own sub pages.
+        /// </summary>
+        private void LeaveParentPage()
+        {
+            if (ParentPage != null && ParentPage.SubPageCount > 0)
+            {
+                ParentPage.subPages.Remove(Id);
+                ParentPage.subPageList.Remove(Id);
+                if (navStep != null)
+                    RemoveBranchNavSteps(this);
+            }
+        }
+
         private void CheckForConfirmationPage()
         {
             if (this is ConfirmationPage)
@@ -648,14 +663,7 @@ namespace PelriLio.Common.WizardFramework
                 WizardForm.ThrowException(Resources.CouldNotInsertSubPageBeforeNotExist, page.Id, pageId, pageId);
 
 
-            // A sub page of another page is moved: it leaves that page and its steps first.
-            if (page.ParentPage != null && page.ParentPage.SubPageCount > 0)
-            {
-                page.ParentPage.subPages.Remove(page.Id);
-                page.ParentPage.subPageList.Remove(page.Id);
-                if (page.navStep != null)
-                    page.RemoveBranchNavSteps(page);
-            }
+            page.LeaveParentPage();
 
             subPages.Add(page.pageID, page);
             // Both collections must stay in step. subPages maps id to page, while subPageList
@@ -729,14 +737,7 @@ namespace PelriLio.Common.WizardFramework
                 WizardForm.ThrowException(Resources.CouldNotInsertSubPageBeforeNotExist, page.Id, pageId, pageId);
 
 
-            // A sub page of another page is moved: it leaves that page and its steps first.
-            if (page.ParentPage != null && page.ParentPage.SubPageCount > 0)
-            {
-                page.ParentPage.subPages.Remove(page.Id);
-                page.ParentPage.subPageList.Remove(page.Id);
-                if (page.navStep != null)
-                    page.RemoveBranchNavSteps(page);
-            }
+            page.LeaveParentPage();
 
             subPages.Add(page.pageID, page);
             // Example: with sub pages [A, B], inserting after A puts the new page at index 1,
