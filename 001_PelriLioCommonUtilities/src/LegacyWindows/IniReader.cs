@@ -6,7 +6,7 @@ using PelriLio.Common.Utilities;
 namespace PelriLio.Common.Utilities.LegacyWindows
 {
 	/// <summary>
-	/// Summary description for InitReader.
+	/// Summary description for IniReader.
 	/// </summary>
 	public sealed class IniReader
 	{
@@ -27,10 +27,10 @@ namespace PelriLio.Common.Utilities.LegacyWindows
 			{
 				// The pattern is anchored only at the end and ignores case, so "app.INI" and
 				// "app.cfg" pass. The file is not opened here, so it need not exist yet.
-				Regex rx1 = new Regex("ini$|cfg$",RegexOptions.IgnoreCase);
-				Match m1 = rx1.Match(value);
+				Regex extensionTest = new Regex("ini$|cfg$",RegexOptions.IgnoreCase);
+				Match extensionMatch = extensionTest.Match(value);
 
-				if (m1.Success)
+				if (extensionMatch.Success)
 				{
 					iniPath = value;
 				}
@@ -127,7 +127,7 @@ namespace PelriLio.Common.Utilities.LegacyWindows
 			string ret = "";
 			Regex keypair = null;
 			Regex sectionTest = null;
-			Regex zeroTest = null;
+			Regex commentTest = null;
 			bool found = false;
 
 			try
@@ -140,7 +140,7 @@ namespace PelriLio.Common.Utilities.LegacyWindows
                                                          (.*)",Regex.Escape(key));
 
 				keypair = new Regex(pattern, RegexOptions.IgnorePatternWhitespace | RegexOptions.Compiled | RegexOptions.IgnoreCase);
-				zeroTest = new Regex(@";.*",RegexOptions.IgnoreCase);
+				commentTest = new Regex(@";.*",RegexOptions.IgnoreCase);
 				sectionTest = new Regex(@"^\s*\[(.*)\]");
 
 				// The reader continues right after the section header the caller found, so earlier
@@ -150,7 +150,7 @@ namespace PelriLio.Common.Utilities.LegacyWindows
                     
 					// Everything from the first semicolon on is dropped before matching, so
 					// "a=b;c" yields "b" and a line starting with ";" becomes empty.
-					line = zeroTest.Replace(line,string.Empty).Trim(); //Remove any in line comments.
+					line = commentTest.Replace(line,string.Empty).Trim(); //Remove any in line comments.
 					// The next section header ends the search, so a key is never taken from a
 					// later section.
 					if (sectionTest.IsMatch(line)) break;

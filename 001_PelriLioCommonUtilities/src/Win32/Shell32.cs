@@ -105,16 +105,16 @@ namespace PelriLio.Common.Utilities.Win32
 				IntPtr [] Small = new IntPtr [icons];
 
 				// Get 32x32 & 16x16 icons. 
-				Shell32.ExtractIconEx(fileName, 0, Small , Large, icons);
+				Shell32.ExtractIconEx(fileName, 0, Large , Small, icons);
 
 				// Get the specified icon. The clone owns a copy, so every extracted handle is destroyed.
 				if (size == IconSize.Small)
 				{
-					iconRet = (Icon)Icon.FromHandle(Large[iconIndex]).Clone();
+					iconRet = (Icon)Icon.FromHandle(Small[iconIndex]).Clone();
 				}
 				else
 				{
-					iconRet = (Icon)Icon.FromHandle(Small[iconIndex]).Clone();
+					iconRet = (Icon)Icon.FromHandle(Large[iconIndex]).Clone();
 				}
 				foreach (IntPtr handle in Large) Shell32.DestroyIcon(handle);
 				foreach (IntPtr handle in Small) Shell32.DestroyIcon(handle);
