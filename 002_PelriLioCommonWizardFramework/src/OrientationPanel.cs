@@ -89,33 +89,33 @@ namespace PelriLio.Common.WizardFramework
 
             private GraphicsPath GetBorderPathFromBounds(RectangleF bounds)
             {
-                int stepSpan = 6;
-                int durationSpan = 5;
+                int cornerOffset = 6;
+                int cornerRadius = 5;
 
                 GraphicsPath borderPath = new GraphicsPath();
 
-                // The straight runs reach past the corners by stepSpan (6 px); the curves round
-                // the left-hand corners over about 5 px.
-                borderPath.AddLine(new PointF(bounds.Left, bounds.Bottom + stepSpan), new PointF(bounds.Left, bounds.Top - 6));
+                // The straight runs reach past the corners by cornerOffset; the curves round the
+                // left-hand corners over cornerRadius.
+                borderPath.AddLine(new PointF(bounds.Left, bounds.Bottom + cornerOffset), new PointF(bounds.Left, bounds.Top - cornerOffset));
 
                 PointF[] points = new PointF[] {
-                    new PointF(bounds.Left, bounds.Top + durationSpan),
+                    new PointF(bounds.Left, bounds.Top + cornerRadius),
                     new PointF(bounds.Left + 1, bounds.Top + 3),
                     new PointF(bounds.Left + 3, bounds.Top + 1),
-                    new PointF(bounds.Left + 5, bounds.Top)
+                    new PointF(bounds.Left + cornerRadius, bounds.Top)
                     };
 
                 borderPath.AddCurve(points, 1.0f);
 
-                borderPath.AddLine(new PointF(bounds.Left + stepSpan, bounds.Top), new PointF(bounds.Right, bounds.Top));
+                borderPath.AddLine(new PointF(bounds.Left + cornerOffset, bounds.Top), new PointF(bounds.Right, bounds.Top));
                 borderPath.AddLine(new PointF(bounds.Right, bounds.Top), new PointF(bounds.Right, bounds.Bottom));
-                borderPath.AddLine(new PointF(bounds.Right, bounds.Bottom), new PointF(bounds.Left - stepSpan, bounds.Bottom));
+                borderPath.AddLine(new PointF(bounds.Right, bounds.Bottom), new PointF(bounds.Left - cornerOffset, bounds.Bottom));
 
                 points = new PointF[] {
-                    new PointF(bounds.Left + 5, bounds.Bottom),
+                    new PointF(bounds.Left + cornerRadius, bounds.Bottom),
                     new PointF(bounds.Left + 3, bounds.Bottom - 1),
                     new PointF(bounds.Left + 1, bounds.Bottom - 3),
-                    new PointF(bounds.Left, bounds.Bottom - durationSpan)
+                    new PointF(bounds.Left, bounds.Bottom - cornerRadius)
                     };
 
                 borderPath.AddCurve(points, 1.0f);
@@ -459,7 +459,7 @@ namespace PelriLio.Common.WizardFramework
             foreach (Step navStep in this.Controls)
             {
                 if (navStep.WizPage == page)
-                    return navStep as Step;
+                    return navStep;
             }
             return null;
         }
@@ -491,7 +491,7 @@ namespace PelriLio.Common.WizardFramework
             this.Controls.Add(step);
             index = this.Controls.Count - 1;
 
-            // Step for các page de l'étape
+            // Steps for the page's sub pages
             WizardPage subPage = null;
             for (int i = 0; i < page.SubPageCount; i++)
             {
@@ -550,7 +550,7 @@ namespace PelriLio.Common.WizardFramework
         /// </summary>
         public int InsertStepAt(int index, WizardPage page)
         {
-            bool bTrans = false;
+            bool moveFollowingSteps = false;
 
             int y = WizardSettings.OrientationPanelMarginTop;
 
@@ -563,7 +563,7 @@ namespace PelriLio.Common.WizardFramework
                 }
                 else
                 {
-                    bTrans = true;
+                    moveFollowingSteps = true;
                     Step currentStep = (Step)this.Controls[index];
                     y = currentStep.Top;
                 }
@@ -582,12 +582,12 @@ namespace PelriLio.Common.WizardFramework
                 this.Controls.SetChildIndex(step, index);
             }
 
-            if (bTrans)
+            if (moveFollowingSteps)
             {
                 MoveControls(index + 1, step.Top + step.Height + WizardSettings.OrientationPanelStepSeparator);
             }
 
-            // Step for các page de la branche
+            // Steps for the page's sub pages
             WizardPage subPage = null;
             for (int i = 0; i < page.SubPageCount; i++)
             {
@@ -720,7 +720,7 @@ namespace PelriLio.Common.WizardFramework
         /// </summary>
         private void InitializeComponent()
         {
-            this.Anchor = ((AnchorStyles)(AnchorStyles.Left));
+            this.Anchor = AnchorStyles.Left;
             this.Dock = DockStyle.Left;
             AutoScroll = true;
         }

@@ -1034,7 +1034,6 @@ namespace PelriLio.Common.WizardFramework
 
             // The caller's Hashtable becomes the live store, so later SetUserData calls write into
             // the caller's table and any earlier entries held here are dropped.
-            this.userData = null;
             this.userData = userData;
         }
 
